@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RALVIBEX.EventType;
 
 public static class EventManager  
 {

@@ -83,7 +83,7 @@ public class PanelManager : Singleton<PanelManager>
 
     public void OnPause()
     {
-        GameGlobalVar.s_gameState = GAME_STATES.PAUSE;
+        GameGlobalVar.gameState = GAME_STATES.PAUSE;
         // Nothing is popped here, so the previous top panel shows again once PausePanel is popped
         // and OnChange runs.
         m_PanelStack.Push("PausePanel");
