@@ -377,6 +377,8 @@ public class GameManager : MonoBehaviour
                     PlayerPrefs.SetFloat("BestTime", totalTime);
                 }
                 PlayerPrefs.SetFloat("Time", totalTime);
+                // The map shows the last stage as done from now on.
+                PlayerPrefsX.SetBool("GameCompleted", true);
 
                 if (GameGlobalVar.PlayingLevel == 30)
                 {

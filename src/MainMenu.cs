@@ -26,6 +26,7 @@ public class MainMenu :MonoBehaviour, IPanel
 
     public void MuteMain()
     {
+        audioMagRef.Mute(muteAllRef.isOn);
     }
 
     public void OnPlay()
