@@ -47,9 +47,7 @@ namespace ChartboostSDK
 
         public static void showInterstitial(CBLocation location)
         {
-            if (!s_Interstitials.Remove(location)) { didFailToLoadInterstitial?.Invoke(location, CBImpressionError.NoAdFound); return; }
-            if (shouldDisplayInterstitial != null && !shouldDisplayInterstitial(location)) return;
-            Console.WriteLine("Chartboost interstitial at " + location + " plays (sound " + UnityEngine.AudioListener.volume + ")");
+            if (!Show("interstitial", s_Interstitials, location, didFailToLoadInterstitial, shouldDisplayInterstitial)) return;
             didDisplayInterstitial?.Invoke(location);
             didDismissInterstitial?.Invoke(location);
             didCloseInterstitial?.Invoke(location);
@@ -65,13 +63,24 @@ namespace ChartboostSDK
 
         public static void showRewardedVideo(CBLocation location)
         {
-            if (!s_RewardedVideos.Remove(location)) { didFailToLoadRewardedVideo?.Invoke(location, CBImpressionError.NoAdFound); return; }
-            if (shouldDisplayRewardedVideo != null && !shouldDisplayRewardedVideo(location)) return;
-            Console.WriteLine("Chartboost rewarded video at " + location + " plays (sound " + UnityEngine.AudioListener.volume + ")");
+            if (!Show("rewarded video", s_RewardedVideos, location, didFailToLoadRewardedVideo, shouldDisplayRewardedVideo)) return;
             didDisplayRewardedVideo?.Invoke(location);
             didCompleteRewardedVideo?.Invoke(location, 1);
             didDismissRewardedVideo?.Invoke(location);
             didCloseRewardedVideo?.Invoke(location);
+        }
+
+        // Uses up the cached ad and prints it, unless none is cached or the game says no.
+        static bool Show(string kind, HashSet<CBLocation> cached, CBLocation location, Action<CBLocation, CBImpressionError> didFailToLoad, Func<CBLocation, bool> shouldDisplay)
+        {
+            if (!cached.Remove(location))
+            {
+                didFailToLoad?.Invoke(location, CBImpressionError.NoAdFound);
+                return false;
+            }
+            if (shouldDisplay != null && !shouldDisplay(location)) return false;
+            Console.WriteLine("Chartboost " + kind + " at " + location + " plays (sound " + UnityEngine.AudioListener.volume + ")");
+            return true;
         }
 
         public static void trackInAppGooglePlayPurchaseEvent(string title, string description, string price, string currency, string productID, string purchaseData, string purchaseSignature)
