@@ -185,6 +185,7 @@ public static class Scenes
         vfx.heliCopterVfx = MakeWith<ParticleSystem>("HelicopterVfx", vfx.transform);
         vfx.MuzzleFlashVfx = MakeWith<ParticleSystem>("MuzzleFlashVfx", vfx.transform);
         vfx.FenceSparkVfx = MakeWith<ParticleSystem>("FenceSparkVfx", vfx.transform);
+        vfx.TyreTrailsVfx = MakeWith<ParticleSystem>("TyreTrailsVfx", vfx.transform);
         vfx.soundSfx = vfx.gameObject.AddComponent<AudioSource>();
         vfx.ScreenCrackClip = new AudioClip("ScreenCrack");
         vfx.doorClip = new AudioClip("Door");

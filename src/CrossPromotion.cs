@@ -79,7 +79,7 @@ public class CrossPromotion : MonoBehaviour {
 
 	void PreCachePromo(int index) {
 		if (data.Count > 0) {
-			m_index = index;
+			m_index = index % data.Count;
 			m_redirectURL = data[m_index].redirectURL;
 			
 			if (m_imageURL != data[m_index].imageURL) {
@@ -97,7 +97,8 @@ public class CrossPromotion : MonoBehaviour {
 		
 		if (www.error == null) {
 			Debug.Log("Promo Image Loaded");
-			m_image.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f));
+			Texture2D texture = www.texture;
+			m_image.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 		}
 	}
 

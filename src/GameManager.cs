@@ -83,6 +83,7 @@ public class GameManager : MonoBehaviour
         selectedDinoIndex = randomDino;
         dino[selectedDinoIndex].SetActive(true);
         dinoAnim = dino[selectedDinoIndex].GetComponent<Animator>();
+        dinoAnim.enabled = true;
         DeActiveOtherDinos();
        
         GenerateLevel(levelNo);
@@ -224,8 +225,8 @@ public class GameManager : MonoBehaviour
                     zCord -= 0.0001f;
                 }
 
-                // Checked on every release, even one that dropped no piece.
-                if (IsPuzzleSolved())
+                // Checked on every release in play, even one that dropped no piece.
+                if (GameGlobalVar.gameState == GAME_STATES.INGAME && IsPuzzleSolved())
                 {
                     if (GameGlobalVar.PlayingLevel==GameGlobalVar.MaxLevels)
                     {
@@ -283,7 +284,7 @@ public class GameManager : MonoBehaviour
                 dino[selectedDinoIndex].transform.localScale = scaler;
                 // z = -5 draws the full-size dino in front of the board on a loss.
                 dino[selectedDinoIndex].transform.position = new Vector3(dino[selectedDinoIndex].transform.position.x, dino[selectedDinoIndex].transform.position.y, -5);
-                dinoAnim.StopPlayback();
+                dinoAnim.enabled = false;
                 soundManager.Stop();
                 soundManager.PlayMenuSound();
 
@@ -364,7 +365,6 @@ public class GameManager : MonoBehaviour
                  // Adds this run to the total; a missing "Time" key reads as 0.
                  totalTime = PlayerPrefs.GetFloat("Time");
                 totalTime += timer;
-                soundManager.Stop();
 
                 if (!PlayerPrefs.HasKey("BestTime"))
                 {
@@ -472,7 +472,7 @@ public class GameManager : MonoBehaviour
     {
         dino[selectedDinoIndex].transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
         dino[selectedDinoIndex].transform.position = new Vector3(dino[selectedDinoIndex].transform.position.x, dino[selectedDinoIndex].transform.position.y, 0);
-        dinoAnim.StopPlayback();
+        dinoAnim.enabled = false;
     }
 
     public void ReloadLevel()

@@ -27,13 +27,13 @@ public class JigsawPiece : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // The snap box reaches half a piece either side of the correct spot; x uses pieceHeight
-        // and y uses pieceWidth, and min.y sits above max.y.
-        snapThresholdMin.x = CorrectPosition.x - (GameGlobalVar.pieceHeight * .5f);
-        snapThresholdMin.y = CorrectPosition.y + (GameGlobalVar.pieceWidth * .5f);
+        // The snap box reaches half a piece either side of the correct spot; x uses pieceWidth
+        // and y uses pieceHeight, and min.y sits above max.y.
+        snapThresholdMin.x = CorrectPosition.x - (GameGlobalVar.pieceWidth * .5f);
+        snapThresholdMin.y = CorrectPosition.y + (GameGlobalVar.pieceHeight * .5f);
 
-        snapThresholdMax.x = CorrectPosition.x + (GameGlobalVar.pieceHeight * .5f);
-        snapThresholdMax.y = CorrectPosition.y - (GameGlobalVar.pieceWidth * .5f);
+        snapThresholdMax.x = CorrectPosition.x + (GameGlobalVar.pieceWidth * .5f);
+        snapThresholdMax.y = CorrectPosition.y - (GameGlobalVar.pieceHeight * .5f);
     }
 
     /// <summary>

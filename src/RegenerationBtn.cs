@@ -33,6 +33,7 @@ public class RegenerationBtn : MonoBehaviour
         buttonImage.fillAmount = FillAmount;
         buttonImage.color = colorGrad.Evaluate(buttonImage.fillAmount); 
         StopCoroutine("PowerRegenerate");
+        CancelInvoke("IncreaseFillAmount");
         isRegenrating = false;
     }
 

@@ -10,6 +10,7 @@ public class VfxPanel : MonoBehaviour {
 	public ParticleSystem heliCopterVfx;
 	public ParticleSystem MuzzleFlashVfx;
 	public ParticleSystem FenceSparkVfx;
+	public ParticleSystem TyreTrailsVfx;
     public AudioSource soundSfx;
     public AudioClip ScreenCrackClip;
     public AudioClip doorClip;
@@ -32,10 +33,14 @@ public class VfxPanel : MonoBehaviour {
 
 	public void PlayTyreTrails(bool show)
 	{
+        if (show)
         if (!GameGlobalVar.s_GameMute)
             soundSfx.PlayOneShot(carClip);
 
-        heliCopterVfx.Play();
+        if (show)
+            TyreTrailsVfx.Play();
+        else
+            TyreTrailsVfx.Stop();
 	}
 
 	public void PlayMuzzleFlashVfx()

@@ -306,6 +306,7 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
     }
 
     public struct AnimatorStateInfo
@@ -318,6 +319,7 @@ namespace UnityEngine
     public class Animator : Component
     {
         string m_State = "";
+        public bool enabled = true;
         public void Play(string stateName) { m_State = stateName; }
         public void Play(int stateNameHash) { Play(stateNameHash.ToString()); }
         public void StopPlayback() { }

@@ -168,6 +168,15 @@ public class SceneTests
         Assert.Equal(2, GameGlobalVar.PlayingLevel);
         Assert.Equal(GAME_STATES.INGAME, GameGlobalVar.gameState);
         Assert.Equal(2, Play.Loose.Length);
+
+        // Levels 10-15 win with the tyre trails and the car's sound.
+        Play.ToMap(9);
+        Play.Run("tap Stage3", "wait 2");
+        Play.Solve();
+        vfx = Play.Game.vfxObj;
+        Assert.True(vfx.TyreTrailsVfx.isPlaying);
+        Assert.False(vfx.heliCopterVfx.isPlaying);
+        Assert.Same(vfx.carClip, vfx.soundSfx.lastOneShot);
     }
 
     [Fact]
