@@ -34,11 +34,12 @@ public class VfxPanel : MonoBehaviour {
 	public void PlayTyreTrails(bool show)
 	{
         if (show)
-        if (!GameGlobalVar.s_GameMute)
-            soundSfx.PlayOneShot(carClip);
+        {
+            if (!GameGlobalVar.s_GameMute)
+                soundSfx.PlayOneShot(carClip);
 
-        if (show)
             TyreTrailsVfx.Play();
+        }
         else
             TyreTrailsVfx.Stop();
 	}
