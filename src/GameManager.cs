@@ -380,7 +380,7 @@ public class GameManager : MonoBehaviour
                 // The map shows the last stage as done from now on.
                 PlayerPrefsX.SetBool("GameCompleted", true);
 
-                if (GameGlobalVar.PlayingLevel == 30)
+                if (GameGlobalVar.PlayingLevel == GameGlobalVar.MaxLevels)
                 {
                     vfxObj.PlayHelicopterVF();
                 }

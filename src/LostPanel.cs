@@ -15,7 +15,7 @@ public class LostPanel : MonoBehaviour, IPanel
         int random = UnityEngine.Random.Range(0, lossTextString.Length);
         lostTxt.text = lossTextString[random];       
         // Shows unlocked levels out of a fixed total of 30, and 0 when nothing is stored.
-        completedLevelTxt.text = PlayerPrefs.GetInt("unLockedLevel").ToString() + "\t/\t" + 30;
+        completedLevelTxt.text = PlayerPrefs.GetInt("unLockedLevel").ToString() + "\t/\t" + GameGlobalVar.MaxLevels;
 
     }
 

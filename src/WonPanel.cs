@@ -26,7 +26,7 @@ public class WonPanel : MonoBehaviour, IPanel
             RandomIndex = Random.Range(6, 9);
         }
         winText.text = winingText[RandomIndex];
-        levelUnlockedText.text = PlayerPrefs.GetInt("unLockedLevel").ToString() + "\t/\t" + 30;
+        levelUnlockedText.text = PlayerPrefs.GetInt("unLockedLevel").ToString() + "\t/\t" + GameGlobalVar.MaxLevels;
         timeText.text = Mathf.RoundToInt(m_gameManager.timer).ToString() + "\tsecs";
 
         // Events report the stored unlock, not the level just played, and fire on every enable.
