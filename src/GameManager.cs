@@ -302,7 +302,7 @@ public class GameManager : MonoBehaviour
 
                 vfxObj.PlayGameLossVfx(true);
 
-                StartCoroutine("DelayLostDisplay", "Lost");
+                StartCoroutine("DelayResultDisplay", "Lost");
                 break;
 
             case GAME_STATES.LEVEL_WON:
@@ -351,7 +351,7 @@ public class GameManager : MonoBehaviour
                     vfxObj.PlayFenceSparkVfx();
                 }
              
-                StartCoroutine("DelayLostDisplay", "Won");
+                StartCoroutine("DelayResultDisplay", "Won");
                 // Stores the won level as current so the map can resume from it.
                 PlayerPrefs.SetInt("currentLevel", GameGlobalVar.PlayingLevel);
                 break;
@@ -384,7 +384,7 @@ public class GameManager : MonoBehaviour
                 {
                     vfxObj.PlayHelicopterVF();
                 }
-                StartCoroutine("DelayLostDisplay", "GameComplete");
+                StartCoroutine("DelayResultDisplay", "GameComplete");
                 // Only the field is cleared; the total saved under "Time" stays.
                 totalTime = 0;
            
@@ -400,7 +400,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Waits 1.5 s so the effects can play, may show an ad, then opens the named result panel.
     /// </summary>
-    IEnumerator DelayLostDisplay(string panelName)
+    IEnumerator DelayResultDisplay(string panelName)
     {
         yield return new WaitForSeconds(1.5f);
 
