@@ -78,9 +78,7 @@ public class GameManager : MonoBehaviour
         zCord = -0.0001f;
 
         // Random.Range with ints excludes the upper bound, so this picks 0 or 1 for MAX_DINO = 2.
-        int randomDino = Random.Range(0, MAX_DINO);
-
-        selectedDinoIndex = randomDino;
+        selectedDinoIndex = Random.Range(0, MAX_DINO);
         dino[selectedDinoIndex].SetActive(true);
         dinoAnim = dino[selectedDinoIndex].GetComponent<Animator>();
         dinoAnim.enabled = true;
@@ -104,7 +102,7 @@ public class GameManager : MonoBehaviour
 #region InstantiateJigsawPieces
         // image_path names an asset under a Resources folder; the same texture goes on every
         // piece, and each piece's material crops its own part.
-        puzzleImage = Resources.Load(m_levelType.image_path.ToString()) as Texture2D;
+        puzzleImage = Resources.Load(m_levelType.image_path) as Texture2D;
         foreach (JigsawPiece piece in jigsawPieces)
         {
             xCord = UnityEngine.Random.Range(-GameGlobalVar.pieceWidth, GameGlobalVar.pieceWidth);
@@ -144,20 +142,18 @@ public class GameManager : MonoBehaviour
     void SolvePuzzle(int piecesToSolve)
     {
         List<JigsawPiece> newList = new List<JigsawPiece>();
-        List<JigsawPiece> tempList = this.jigsawPieces;
         // Loops until enough unplaced pieces are found; it would never end if piecesToSolve were
         // more than the unplaced pieces available.
         while (newList.Count < piecesToSolve)
         {
-            int random = Random.Range(0, tempList.Count);
-            if (tempList[random].Placed == false)
+            int random = Random.Range(0, jigsawPieces.Count);
+            if (jigsawPieces[random].Placed == false)
             {
-                tempList[random].PlaceInCorrectPosition();
-                newList.Add(tempList[random]);
-                // tempList is the same list as jigsawPieces, so each chosen piece is removed here
-                // and added back by AddRange below, which reorders the list without changing its
-                // members.
-                tempList.RemoveAt(random);
+                jigsawPieces[random].PlaceInCorrectPosition();
+                newList.Add(jigsawPieces[random]);
+                // Each chosen piece is removed here and added back by AddRange below, which
+                // reorders the list without changing its members.
+                jigsawPieces.RemoveAt(random);
             }
         }
         jigsawPieces.AddRange(newList);

@@ -14,10 +14,9 @@ public class JigsawPiece : MonoBehaviour
 
     void Awake()
     {
-        Renderer spriteRenderer = this.GetComponent<Renderer>();
         // Each piece gets its own material, so changing one piece's alpha or texture leaves the
         // others untouched.
-        spriteRenderer.material = new Material(Shader.Find("Custom/Unlit/Transparent"));
+        this.GetComponent<Renderer>().material = new Material(Shader.Find("Custom/Unlit/Transparent"));
         Color materialCol = this.GetComponent<Renderer>().material.color;
         materialCol.a = .6f;
         this.GetComponent<Renderer>().material.color = materialCol;

@@ -50,7 +50,7 @@ public class PanelManager : Singleton<PanelManager>
             if (index != -1)
             {
 
-                m_Panels[index].gameObject.SetActive(true);
+                m_Panels[index].SetActive(true);
 
             }
             else
