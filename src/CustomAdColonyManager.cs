@@ -24,9 +24,7 @@ public class CustomAdColonyManager : MonoBehaviour
 
     public static bool IsVideoAvailable(string zone_id)
     {
-        if (AdColony.IsVideoAvailable(zone_id))
-            return true;
-        else return false;
+        return AdColony.IsVideoAvailable(zone_id);
     }
 
     public static void ShowVideoAd(string zone_id)
@@ -36,14 +34,7 @@ public class CustomAdColonyManager : MonoBehaviour
 
     public static bool IsV4VCAvailable(string zone_id)
     {
-        if (AdColony.IsV4VCAvailable(zone_id))
-        {
-            return true;
-        }
-        else
-        {
-            return false;
-        }
+        return AdColony.IsV4VCAvailable(zone_id);
     }
 
     public static void ShowV4VC(bool popup_result, string zone_id)

@@ -63,7 +63,7 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("Sound", soundManager.playSounds ? 1 : 0);
         }
 
-        soundManager.playSounds = PlayerPrefs.GetInt("Sound") == 1 ? true : false;
+        soundManager.playSounds = PlayerPrefs.GetInt("Sound") == 1;
         soundManager.Init();
         scaler = new Vector3(0.2f, 0.2f, 0.2f);
     }

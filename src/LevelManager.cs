@@ -49,11 +49,8 @@ public class LevelManager : MonoBehaviour
 
     public LevelType GetLevelData(int levelNO)
     {
-        // levelNO is 1-based; a number outside 1..Count throws rather than returning null.
-        if (levelTypes[levelNO - 1] == null)
-            return null;
-        else
-            return levelTypes[levelNO - 1];
+        // levelNO is 1-based; a number outside 1..Count throws.
+        return levelTypes[levelNO - 1];
     }
 
 }
