@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game's jobs as a player meets them, on the example's scenes.</summary>
+/// <summary>The game as a player meets it, on the example's scenes.</summary>
 public class SceneTests
 {
     static GameObject Dino { get { return Play.Game.dino.First(d => d.activeSelf); } }
